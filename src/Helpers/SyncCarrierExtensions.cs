@@ -1,0 +1,337 @@
+using NormeTor.API.Enums;
+using NormeTor.API.Exceptions;
+using NormeTor.API.Objects;
+using NormeTor.API.Services;
+using System;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+
+namespace NormeTor.API.Helpers
+{
+    /// <summary>
+    /// Blocking wrappers over carrier jobs, using the same start, poll every 100 ms, then fetch
+    /// pattern as SyncAdviceWrapper.
+    /// </summary>
+    public static class SyncCarrierExtensions
+    {
+        /// <summary>
+        /// Fetch shipment synchronously.
+        /// </summary>
+        /// <param name="api">Carriers</param>
+        /// <param name="transactionId">Transaction Id</param>
+        /// <param name="order">Order</param>
+        /// <param name="timeout">A custom timeout. Default is 1 minute</param>
+        /// <returns>Shipment</returns>
+        public static ShipmentResult CreateShipmentSync(this ICarriers api, Guid transactionId, Order order, TimeSpan? timeout = null)
+        {
+            timeout ??= TimeSpan.FromMinutes(1);
+            // Milliseconds must fit in an int; a negative value other than -1 makes the
+            // constructor throw.
+            var cst = new CancellationTokenSource((int) timeout.Value.TotalMilliseconds);
+            var ct = cst.Token;
+
+            return Task.Run(async () =>
+            {
+                var transId = api.CreateShipment(transactionId, order);
+                var status = api.GetShipmentStatus(transactionId, transId);
+                // Any status below ResultReady is treated as pending; the order of the StepStatus
+                // values matters here.
+                while (status < StepStatus.ResultReady)
+                {
+                    if (ct.IsCancellationRequested)
+                    {
+                        throw new TimeoutException();
+                    }
+
+                    // A timeout during this wait surfaces as TaskCanceledException instead of
+                    // TimeoutException.
+                    await Task.Delay(100, ct);
+                    
+                    if (ct.IsCancellationRequested)
+                    {
+                        throw new TimeoutException();
+                    }
+
+                    status = api.GetShipmentStatus(transactionId, transId);
+                }
+
+                var result = api.GetShipment(transactionId, transId);
+                if (status == StepStatus.Success) return result;
+                if (result != null)
+                {
+                    throw new LogicException(ExceptionCode.ExternalResponse, result.ErrorMessage, transactionId, order, result);
+                }
+
+                return null;
+            }, ct).ContinueWith(t =>
+            {
+                var aggregateException = t.Exception;
+                if (aggregateException != null)
+                {
+                    var exception = aggregateException.InnerExceptions.FirstOrDefault()
+                                    ?? aggregateException.InnerException
+                                    ?? t.Exception;
+                    throw exception;
+                }
+
+                if (t.Exception != null) throw t.Exception;
+                return t.Result;
+            }, ct).Result;
+        }
+
+        /// <summary>
+        /// Fetch waybill synchronously.
+        /// </summary>
+        /// <param name="api">Carriers</param>
+        /// <param name="transactionId">Transaction Id</param>
+        /// <param name="shipment">Shipment</param>
+        /// <param name="timeout">A custom timeout. Default is 1 minute</param>
+        /// <returns>Waybill</returns>
+        public static WaybillResult CreateWaybillSync(this ICarriers api, Guid transactionId, Shipment shipment, TimeSpan? timeout = null)
+        {
+            // Differs from the other wrappers: on failure it reads result.ErrorMessage without a
+            // null check, throws only when a message is present, and otherwise returns the failed
+            // result instead of null.
+            timeout ??= TimeSpan.FromMinutes(1);
+            var cst = new CancellationTokenSource((int) timeout.Value.TotalMilliseconds);
+            var ct = cst.Token;
+
+            return Task.Run(async () =>
+            {
+                var transId = api.CreateWaybill(transactionId, shipment);
+                var status = api.GetWaybillStatus(transactionId, transId);
+                while (status < StepStatus.ResultReady)
+                {
+                    if (ct.IsCancellationRequested)
+                    {
+                        throw new TimeoutException();
+                    }
+
+                    await Task.Delay(100, ct);
+                    
+                    if (ct.IsCancellationRequested)
+                    {
+                        throw new TimeoutException();
+                    }
+
+                    status = api.GetWaybillStatus(transactionId, transId);
+                }
+
+                var result = api.GetWaybill(transactionId, transId);
+                if (status == StepStatus.Success) return result;
+                // Throws NullReferenceException if the failed job returns no result; that
+                // exception then reaches the caller through the unwrapping below.
+                if (result.ErrorMessage != null)
+                {
+                    throw new LogicException(ExceptionCode.ExternalResponse, result.ErrorMessage, transactionId, shipment, result);
+                }
+
+                return result;
+            }, ct).ContinueWith(t =>
+            {
+                var aggregateException = t.Exception;
+                if (aggregateException != null)
+                {
+                    var exception = aggregateException.InnerExceptions.FirstOrDefault()
+                                    ?? aggregateException.InnerException
+                                    ?? t.Exception;
+                    throw exception;
+                }
+
+                if (t.Exception != null) throw t.Exception;
+                return t.Result;
+            }, ct).Result;
+        }
+
+        /// <summary>
+        /// Get pickup list.
+        /// </summary>
+        /// <param name="api">Carriers</param>
+        /// <param name="transactionId">Transaction Id</param>
+        /// <param name="shipment">Shipment</param>
+        /// <param name="timeout">Timeout. Default 1 minute</param>
+        /// <returns>Pickup List</returns>
+        public static PickupListResult[] GetPickupList(this ICarriers api, Guid transactionId, Shipment shipment, TimeSpan? timeout = null)
+        {
+            // Alias for GetPickupListSync with the same arguments.
+            return GetPickupListSync(api, transactionId, shipment, timeout);
+        }
+
+        /// <summary>
+        /// Get pickup list.
+        /// </summary>
+        /// <param name="api">Carriers</param>
+        /// <param name="transactionId">Transaction Id</param>
+        /// <param name="shipment">Shipment</param>
+        /// <param name="timeout">Timeout. Default 1 minute</param>
+        /// <returns>Pickup List</returns>
+        public static PickupListResult[] GetPickupListSync(this ICarriers api, Guid transactionId, Shipment shipment, TimeSpan? timeout = null)
+        {
+            timeout ??= TimeSpan.FromMinutes(1);
+            var cst = new CancellationTokenSource((int)timeout.Value.TotalMilliseconds);
+            var ct = cst.Token;
+
+            return Task.Run(async () =>
+            {
+                var transId = api.GetPickupDates(transactionId, shipment);
+                var status = api.GetPickupDatesStatus(transactionId, transId);
+                while (status < StepStatus.ResultReady)
+                {
+                    if (ct.IsCancellationRequested)
+                    {
+                        throw new TimeoutException();
+                    }
+
+                    await Task.Delay(100, ct);
+                    
+                    if (ct.IsCancellationRequested)
+                    {
+                        throw new TimeoutException();
+                    }
+
+                    status = api.GetPickupDatesStatus(transactionId, transId);
+                }
+
+                var result = api.GetPickupDatesResult(transactionId, transId);
+                // The result is fetched even when it is thrown away on failure.
+                if (status == StepStatus.Success) return result;
+
+                return null;
+            }, ct).ContinueWith(t =>
+            {
+                var aggregateException = t.Exception;
+                if (aggregateException != null)
+                {
+                    var exception = aggregateException.InnerExceptions.FirstOrDefault()
+                                    ?? aggregateException.InnerException
+                                    ?? t.Exception;
+                    throw exception;
+                }
+
+                if (t.Exception != null) throw t.Exception;
+                return t.Result;
+            }, ct).Result;
+        }
+
+        /// <summary>
+        /// Select a pickup.
+        /// </summary>
+        /// <param name="api">Carriers</param>
+        /// <param name="transactionId">Transaction Id</param>
+        /// <param name="date">Pickup Date</param>
+        /// <param name="timeout">Timeout. Default 1 minute</param>
+        /// <returns>Pickup Result</returns>
+        public static PickupResult SelectPickupSync(this ICarriers api, Guid transactionId, PickupSelect date, TimeSpan? timeout = null)
+        {
+            timeout ??= TimeSpan.FromMinutes(1);
+            var cst = new CancellationTokenSource((int)timeout.Value.TotalMilliseconds);
+            var ct = cst.Token;
+
+            return Task.Run(async () =>
+            {
+                var transId = api.SelectPickup(transactionId, date);
+                var status = api.GetPickupStatus(transactionId, transId);
+                while (status < StepStatus.ResultReady)
+                {
+                    if (ct.IsCancellationRequested)
+                    {
+                        throw new TimeoutException();
+                    }
+
+                    await Task.Delay(100, ct);
+                    
+                    if (ct.IsCancellationRequested)
+                    {
+                        throw new TimeoutException();
+                    }
+
+                    status = api.GetPickupStatus(transactionId, transId);
+                }
+
+                var result = api.GetPickup(transactionId, transId);
+                if (status == StepStatus.Success) return result;
+                if (result != null)
+                {
+                    throw new LogicException(ExceptionCode.ExternalResponse, result.ErrorMessage,
+                        transactionId, date, result);
+                }
+
+                return null;
+            }, ct).ContinueWith(t =>
+            {
+                var aggregateException = t.Exception;
+                if (aggregateException != null)
+                {
+                    var exception = aggregateException.InnerExceptions.FirstOrDefault()
+                                    ?? aggregateException.InnerException
+                                    ?? t.Exception;
+                    throw exception;
+                }
+
+                if (t.Exception != null) throw t.Exception;
+                return t.Result;
+            }, ct).Result;
+        }
+
+        /// <summary>
+        /// Track a waybill.
+        /// </summary>
+        /// <param name="api">Carriers</param>
+        /// <param name="transactionId">Transaction Id</param>
+        /// <param name="query">Query</param>
+        /// <param name="timeout">Timeout. Default 1 minute</param>
+        /// <returns>Tracking Result</returns>
+        public static TrackingWaybillResult TrackingWaybillSync(this ICarriers api, Guid transactionId, TrackingQuery query, TimeSpan? timeout = null)
+        {
+            timeout ??= TimeSpan.FromMinutes(1);
+            var cst = new CancellationTokenSource((int) timeout.Value.TotalMilliseconds);
+            var ct = cst.Token;
+
+            return Task.Run(async () =>
+            {
+                var transId = api.TrackingWaybill(transactionId, query);
+                var status = api.GetTrackingWaybillStatus(transactionId, transId);
+                while (status < StepStatus.ResultReady)
+                {
+                    if (ct.IsCancellationRequested)
+                    {
+                        throw new TimeoutException();
+                    }
+
+                    await Task.Delay(100, ct);
+
+                    if (ct.IsCancellationRequested)
+                    {
+                        throw new TimeoutException();
+                    }
+
+                    status = api.GetTrackingWaybillStatus(transactionId, transId);
+                }
+
+                var result = api.GetTrackingWaybill(transactionId, transId);
+                if (status == StepStatus.Success) return result;
+                if (result != null)
+                {
+                    throw new LogicException(ExceptionCode.ExternalResponse, result.ErrorMessage, transactionId,
+                        query, result);
+                }
+
+                return null;
+            }, ct).ContinueWith(t =>
+            {
+                var aggregateException = t.Exception;
+                if (aggregateException != null)
+                {
+                    var exception = aggregateException.InnerExceptions.FirstOrDefault()
+                                    ?? aggregateException.InnerException
+                                    ?? t.Exception;
+                    throw exception;
+                }
+
+                if (t.Exception != null) throw t.Exception;
+                return t.Result;
+            }, ct).Result;
+        }
+    }
+}

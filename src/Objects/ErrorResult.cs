@@ -1,0 +1,24 @@
+using System.Runtime.Serialization;
+
+namespace NormeTor.API.Objects
+{
+    /// <summary>
+    /// Carries only the error fields of any result, plus the concrete type name it came from.
+    /// </summary>
+    [DataContract]
+    public class ErrorResult : BaseResult
+    {
+        public ErrorResult() { }
+        public ErrorResult(BaseResult br)
+        {
+            ErrorCode = br.ErrorCode;
+            ErrorMessage = br.ErrorMessage;
+            TransactionId = br.TransactionId;
+            // Full type name without assembly, e.g. NormeTor.API.Objects.ShipmentResult.
+            ResultType = br.GetType().FullName;
+        }
+
+        [DataMember]
+        public string? ResultType { get; set; }
+    }
+}
