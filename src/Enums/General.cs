@@ -37,6 +37,7 @@ public enum StepStatus
 {
     New=0,
     Processing=10,
+    ResultReady=15,
     Success=20,
     Error=30
 }

@@ -36,7 +36,7 @@ public abstract class AbstractPluginBase : IPluginProviderError, IPlugin
         TR result = dataManager.LoadObject<TR>(id);
         if (result != null) return result;
 
-        throw new Exception($"{name} result object with id ${id} was not found.");
+        throw new Exception($"{name} result object with id {id} was not found.");
     }
 
     protected virtual StepStatus GenericGetStatus(Guid transactionId, Guid id)
@@ -168,7 +168,7 @@ public abstract class AbstractPluginBase : IPluginProviderError, IPlugin
         IEnumerable<PickupListResult> result = dataManager.ListObjectsByType<PickupListResult>();
         if (result != null) return result.ToArray();
 
-        throw new Exception($"Pickup result object with id ${id} was not found.");
+        throw new Exception($"Pickup result object with id {id} was not found.");
     }
 
     public virtual StepStatus GetPickupStatus(Guid transactionId, Guid id) => GenericGetStatus(transactionId, id);

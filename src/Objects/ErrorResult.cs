@@ -3,7 +3,7 @@ using System.Runtime.Serialization;
 namespace NormeTor.API.Objects
 {
     /// <summary>
-    /// Carries only the error fields of any result, plus the concrete type name it came from.
+    /// Carries the Id and error fields of any result, plus the concrete type name it came from.
     /// </summary>
     [DataContract]
     public class ErrorResult : BaseResult
@@ -11,6 +11,7 @@ namespace NormeTor.API.Objects
         public ErrorResult() { }
         public ErrorResult(BaseResult br)
         {
+            Id = br.Id;
             ErrorCode = br.ErrorCode;
             ErrorMessage = br.ErrorMessage;
             TransactionId = br.TransactionId;

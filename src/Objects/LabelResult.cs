@@ -1,0 +1,26 @@
+using System;
+using System.Diagnostics;
+using System.Runtime.Serialization;
+
+namespace NormeTor.API.Objects
+{
+    /// <summary>
+    /// One label made by a CreateLabel step; its own Id is the label id that GetLabel takes.
+    /// </summary>
+    [DataContract]
+    [DebuggerDisplay("{Id}: {GenerationId}")]
+    public class LabelResult : BaseResult
+    {
+        /// <summary>
+        /// Id of the CreateLabel step that made this label.
+        /// </summary>
+        [DataMember]
+        public Guid GenerationId { get; set; }
+
+        /// <summary>
+        /// Inline label as Base64; when empty the label is read from the file stored under its Id.
+        /// </summary>
+        [DataMember]
+        public string? Base64Label { get; set; }
+    }
+}
