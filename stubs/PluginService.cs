@@ -1,6 +1,5 @@
 // Stand-in for the back end: its service front, an ICarriers or IAdvice that hands each call to one plugin.
 using System.Reflection;
-using System.Runtime.ExceptionServices;
 using NormeTor.API.DataStore;
 using NormeTor.API.Plugin;
 using NormeTor.API.Services;
@@ -36,14 +35,7 @@ public class PluginService : DispatchProxy
         var types = targetMethod.GetParameters().Select(p => p.ParameterType).ToArray();
         var method = _plugin.GetType().GetMethod(targetMethod.Name, BindingFlags.Public | BindingFlags.Instance, types)
                      ?? throw new NotSupportedException($"{_plugin.Name} has no {targetMethod.Name}.");
-        try
-        {
-            return method.Invoke(_plugin, args);
-        }
-        catch (TargetInvocationException e) when (e.InnerException != null)
-        {
-            ExceptionDispatchInfo.Capture(e.InnerException).Throw();
-            throw;
-        }
+        // Unwrapped, so an exception thrown by the plugin reaches the caller as itself.
+        return method.Invoke(_plugin, BindingFlags.DoNotWrapExceptions, null, args, null);
     }
 }
