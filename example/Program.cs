@@ -46,7 +46,7 @@ try
     foreach (var label in api.CreateLabelSync(transactionId, TimeSpan.FromSeconds(30)))
         Console.WriteLine($"Label {label.Id}: {Encoding.UTF8.GetString(api.GetLabel(transactionId, label.Id))}");
 }
-catch (AggregateException e) when (e.InnerException is LogicException fault)
+catch (LogicException fault)
 {
     Console.WriteLine($"Shipment failed: {fault.Message}");
     foreach (var error in api.GetErrors(transactionId, Guid.Empty))

@@ -30,7 +30,7 @@ namespace NormeTor.API.Helpers
             var ct = cst.Token;
 
             // Task.Run with the token: if the token fires before the task starts, the task is
-            // cancelled rather than run, and the continuation below sees no exception on it.
+            // cancelled rather than run, and the continuation below reports a timeout.
             return Task.Run(async () =>
             {
                 var transId = api.PreAdviceOrder(transactionId, order);
@@ -44,8 +44,8 @@ namespace NormeTor.API.Helpers
                         throw new TimeoutException();
                     }
 
-                    // Cancellation here throws TaskCanceledException rather than TimeoutException,
-                    // so a timeout can surface as either type depending on where the token fires.
+                    // Cancellation here ends the task as cancelled, which the continuation below
+                    // reports as a TimeoutException.
                     await Task.Delay(100, ct);
 
                     // Checked again after the wait so the job is not polled one more time after
@@ -78,17 +78,17 @@ namespace NormeTor.API.Helpers
                     var exception = aggregateException.InnerExceptions.FirstOrDefault()
                                     ?? aggregateException.InnerException
                                     ?? t.Exception;
-                    // Rethrowing here makes the continuation faulted, so the outer .Result wraps
-                    // it in a fresh AggregateException; callers catch AggregateException and read
-                    // its inner exception.
+                    // Rethrowing here makes the continuation faulted; GetResult below hands the
+                    // exception itself to the caller, not wrapped in an AggregateException.
                     throw exception;
                 }
 
                 if (t.Exception != null) throw t.Exception;
-                // The continuation is also bound to ct, so if the deadline passes before it runs,
-                // .Result throws an AggregateException holding a TaskCanceledException.
+                // A cancelled task means the deadline passed; this continuation is not bound to ct,
+                // so it always runs and reports it as a timeout.
+                if (t.IsCanceled) throw new TimeoutException();
                 return t.Result;
-            }, ct).Result;
+            }).GetAwaiter().GetResult();
         }
 
         /// <summary>
@@ -142,8 +142,9 @@ namespace NormeTor.API.Helpers
                 }
 
                 if (t.Exception != null) throw t.Exception;
+                if (t.IsCanceled) throw new TimeoutException();
                 return t.Result;
-            }, ct).Result;
+            }).GetAwaiter().GetResult();
         }
 
         /// <summary>
@@ -196,8 +197,9 @@ namespace NormeTor.API.Helpers
                 }
 
                 if (t.Exception != null) throw t.Exception;
+                if (t.IsCanceled) throw new TimeoutException();
                 return t.Result;
-            }, ct).Result;
+            }).GetAwaiter().GetResult();
         }
 
         /// <summary>
@@ -255,8 +257,9 @@ namespace NormeTor.API.Helpers
                 }
 
                 if (t.Exception != null) throw t.Exception;
+                if (t.IsCanceled) throw new TimeoutException();
                 return t.Result;
-            }, ct).Result;
+            }).GetAwaiter().GetResult();
         }
 
         /// <summary>
@@ -310,8 +313,9 @@ namespace NormeTor.API.Helpers
                 }
 
                 if (t.Exception != null) throw t.Exception;
+                if (t.IsCanceled) throw new TimeoutException();
                 return t.Result;
-            }, ct).Result;
+            }).GetAwaiter().GetResult();
         }
     }
 }

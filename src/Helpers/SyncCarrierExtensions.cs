@@ -44,8 +44,8 @@ namespace NormeTor.API.Helpers
                         throw new TimeoutException();
                     }
 
-                    // A timeout during this wait surfaces as TaskCanceledException instead of
-                    // TimeoutException.
+                    // A timeout during this wait cancels the task, which the continuation reports
+                    // as a TimeoutException.
                     await Task.Delay(100, ct);
                     
                     if (ct.IsCancellationRequested)
@@ -76,8 +76,9 @@ namespace NormeTor.API.Helpers
                 }
 
                 if (t.Exception != null) throw t.Exception;
+                if (t.IsCanceled) throw new TimeoutException();
                 return t.Result;
-            }, ct).Result;
+            }).GetAwaiter().GetResult();
         }
 
         /// <summary>
@@ -140,8 +141,9 @@ namespace NormeTor.API.Helpers
                 }
 
                 if (t.Exception != null) throw t.Exception;
+                if (t.IsCanceled) throw new TimeoutException();
                 return t.Result;
-            }, ct).Result;
+            }).GetAwaiter().GetResult();
         }
 
         /// <summary>
@@ -210,8 +212,9 @@ namespace NormeTor.API.Helpers
                 }
 
                 if (t.Exception != null) throw t.Exception;
+                if (t.IsCanceled) throw new TimeoutException();
                 return t.Result;
-            }, ct).Result;
+            }).GetAwaiter().GetResult();
         }
 
         /// <summary>
@@ -270,8 +273,9 @@ namespace NormeTor.API.Helpers
                 }
 
                 if (t.Exception != null) throw t.Exception;
+                if (t.IsCanceled) throw new TimeoutException();
                 return t.Result;
-            }, ct).Result;
+            }).GetAwaiter().GetResult();
         }
 
         /// <summary>
@@ -330,8 +334,9 @@ namespace NormeTor.API.Helpers
                 }
 
                 if (t.Exception != null) throw t.Exception;
+                if (t.IsCanceled) throw new TimeoutException();
                 return t.Result;
-            }, ct).Result;
+            }).GetAwaiter().GetResult();
         }
     }
 }

@@ -70,8 +70,9 @@ namespace NormeTor.API.Helpers
                 }
 
                 if (t.Exception != null) throw t.Exception;
+                if (t.IsCanceled) throw new TimeoutException();
                 return t.Result;
-            }, ct).Result;
+            }).GetAwaiter().GetResult();
         }
     }
 }

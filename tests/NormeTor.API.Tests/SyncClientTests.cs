@@ -11,11 +11,7 @@ public class SyncClientTests
     private static readonly Order Order = new() { Parcels = [new Package { Weight = 1 }] };
     private static readonly PickupSelect Pickup = new() { PickupDate = new DateTime(2026, 12, 24) };
 
-    private static LogicException Fails(Action call)
-    {
-        var e = Assert.Throws<AggregateException>(call);
-        return Assert.IsType<LogicException>(e.InnerException);
-    }
+    private static LogicException Fails(Action call) => Assert.Throws<LogicException>(call);
 
     [Fact]
     public void CarrierClientPollsEachStepToItsResult()
@@ -57,9 +53,9 @@ public class SyncClientTests
         using var host = new TestHost();
         host.Plugin.Outcome = StepStatus.Processing;
 
-        var e = Assert.Throws<AggregateException>(() =>
+        Assert.Throws<TimeoutException>(() =>
             host.Carriers.TrackingWaybillSync(host.TransactionId, new TrackingQuery(), TimeSpan.FromMilliseconds(300)));
-        Assert.True(e.InnerException is TimeoutException or TaskCanceledException, e.ToString());
+        Assert.Throws<TimeoutException>(() => host.Carriers.CreateLabelSync(host.TransactionId, TimeSpan.FromMilliseconds(300)));
     }
 
     [Fact]
