@@ -91,9 +91,6 @@ namespace NormeTor.API.Helpers
         /// <returns>Waybill</returns>
         public static WaybillResult CreateWaybillSync(this ICarriers api, Guid transactionId, Shipment shipment, TimeSpan? timeout = null)
         {
-            // Differs from the other wrappers: on failure it reads result.ErrorMessage without a
-            // null check, throws only when a message is present, and otherwise returns the failed
-            // result instead of null.
             timeout ??= TimeSpan.FromMinutes(1);
             var cst = new CancellationTokenSource((int) timeout.Value.TotalMilliseconds);
             var ct = cst.Token;
@@ -121,9 +118,7 @@ namespace NormeTor.API.Helpers
 
                 var result = api.GetWaybill(transactionId, transId);
                 if (status == StepStatus.Success) return result;
-                // Throws NullReferenceException if the failed job returns no result; that
-                // exception then reaches the caller through the unwrapping below.
-                if (result.ErrorMessage != null)
+                if (result != null)
                 {
                     throw new LogicException(ExceptionCode.ExternalResponse, result.ErrorMessage, transactionId, shipment, result);
                 }
