@@ -24,9 +24,9 @@ namespace NormeTor.API.Helpers
         {
             timeout ??= TimeSpan.FromMinutes(1);
             // The timeout is cast to int milliseconds, so it must fit in an int and be
-            // non-negative apart from -1 (infinite); one minute gives 60000. The source is never
-            // disposed.
-            var cst = new CancellationTokenSource((int)timeout.Value.TotalMilliseconds);
+            // non-negative apart from -1 (infinite); one minute gives 60000. The source is disposed
+            // on return, once the polling task has ended.
+            using var cst = new CancellationTokenSource((int)timeout.Value.TotalMilliseconds);
             var ct = cst.Token;
 
             // Task.Run with the token: if the token fires before the task starts, the task is
@@ -98,7 +98,7 @@ namespace NormeTor.API.Helpers
         public static AdviceResult AdviceOrderSync(this IAdvice api, Guid transactionId, Order order, TimeSpan? timeout = null)
         {
             timeout ??= TimeSpan.FromMinutes(1);
-            var cst = new CancellationTokenSource((int)timeout.Value.TotalMilliseconds);
+            using var cst = new CancellationTokenSource((int)timeout.Value.TotalMilliseconds);
             var ct = cst.Token;
 
             return Task.Run(async () =>
@@ -153,7 +153,7 @@ namespace NormeTor.API.Helpers
         public static AdviceResult AdviceOrderCancelSync(this IAdvice api, Guid transactionId, Order order, TimeSpan? timeout = null)
         {
             timeout ??= TimeSpan.FromMinutes(1);
-            var cst = new CancellationTokenSource((int)timeout.Value.TotalMilliseconds);
+            using var cst = new CancellationTokenSource((int)timeout.Value.TotalMilliseconds);
             var ct = cst.Token;
 
             return Task.Run(async () =>
@@ -217,7 +217,7 @@ namespace NormeTor.API.Helpers
         public static PickupListResult[] GetPickupListSync(this IAdvice api, Guid transactionId, Shipment shipment, TimeSpan? timeout = null)
         {
             timeout ??= TimeSpan.FromMinutes(1);
-            var cst = new CancellationTokenSource((int)timeout.Value.TotalMilliseconds);
+            using var cst = new CancellationTokenSource((int)timeout.Value.TotalMilliseconds);
             var ct = cst.Token;
 
             return Task.Run(async () =>
@@ -269,7 +269,7 @@ namespace NormeTor.API.Helpers
         public static PickupResult SelectPickupSync(this IAdvice api, Guid transactionId, PickupSelect date, TimeSpan? timeout = null)
         {
             timeout ??= TimeSpan.FromMinutes(1);
-            var cst = new CancellationTokenSource((int)timeout.Value.TotalMilliseconds);
+            using var cst = new CancellationTokenSource((int)timeout.Value.TotalMilliseconds);
             var ct = cst.Token;
 
             return Task.Run(async () =>

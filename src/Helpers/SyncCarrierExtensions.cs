@@ -28,7 +28,7 @@ namespace NormeTor.API.Helpers
             timeout ??= TimeSpan.FromMinutes(1);
             // Milliseconds must fit in an int; a negative value other than -1 makes the
             // constructor throw.
-            var cst = new CancellationTokenSource((int) timeout.Value.TotalMilliseconds);
+            using var cst = new CancellationTokenSource((int) timeout.Value.TotalMilliseconds);
             var ct = cst.Token;
 
             return Task.Run(async () =>
@@ -92,7 +92,7 @@ namespace NormeTor.API.Helpers
         public static WaybillResult CreateWaybillSync(this ICarriers api, Guid transactionId, Shipment shipment, TimeSpan? timeout = null)
         {
             timeout ??= TimeSpan.FromMinutes(1);
-            var cst = new CancellationTokenSource((int) timeout.Value.TotalMilliseconds);
+            using var cst = new CancellationTokenSource((int) timeout.Value.TotalMilliseconds);
             var ct = cst.Token;
 
             return Task.Run(async () =>
@@ -166,7 +166,7 @@ namespace NormeTor.API.Helpers
         public static PickupListResult[] GetPickupListSync(this ICarriers api, Guid transactionId, Shipment shipment, TimeSpan? timeout = null)
         {
             timeout ??= TimeSpan.FromMinutes(1);
-            var cst = new CancellationTokenSource((int)timeout.Value.TotalMilliseconds);
+            using var cst = new CancellationTokenSource((int)timeout.Value.TotalMilliseconds);
             var ct = cst.Token;
 
             return Task.Run(async () =>
@@ -223,7 +223,7 @@ namespace NormeTor.API.Helpers
         public static PickupResult SelectPickupSync(this ICarriers api, Guid transactionId, PickupSelect date, TimeSpan? timeout = null)
         {
             timeout ??= TimeSpan.FromMinutes(1);
-            var cst = new CancellationTokenSource((int)timeout.Value.TotalMilliseconds);
+            using var cst = new CancellationTokenSource((int)timeout.Value.TotalMilliseconds);
             var ct = cst.Token;
 
             return Task.Run(async () =>
@@ -284,7 +284,7 @@ namespace NormeTor.API.Helpers
         public static TrackingWaybillResult TrackingWaybillSync(this ICarriers api, Guid transactionId, TrackingQuery query, TimeSpan? timeout = null)
         {
             timeout ??= TimeSpan.FromMinutes(1);
-            var cst = new CancellationTokenSource((int) timeout.Value.TotalMilliseconds);
+            using var cst = new CancellationTokenSource((int) timeout.Value.TotalMilliseconds);
             var ct = cst.Token;
 
             return Task.Run(async () =>

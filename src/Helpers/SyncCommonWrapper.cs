@@ -22,7 +22,7 @@ namespace NormeTor.API.Helpers
         public static LabelResult[] CreateLabelSync(this ICommon api, Guid transactionId, TimeSpan? timeout = null)
         {
             timeout ??= TimeSpan.FromMinutes(1);
-            var cst = new CancellationTokenSource((int)timeout.Value.TotalMilliseconds);
+            using var cst = new CancellationTokenSource((int)timeout.Value.TotalMilliseconds);
             var ct = cst.Token;
 
             return Task.Run(async () =>
