@@ -29,11 +29,11 @@ public abstract class AbstractPluginBase : IPluginProviderError, IPlugin
     /// </summary>
     protected virtual TR GetGenericResult<TR>(Guid transactionId, Guid id, string name)
     {
-        using IDataStoreInstance dataManager = DataManager.Open(transactionId);
+        using IDataStoreInstance dataStore = DataManager.Open(transactionId);
 
         // A missing object is reported with an exception rather than a null return. The name
         // argument only labels the message.
-        TR result = dataManager.LoadObject<TR>(id);
+        TR result = dataStore.LoadObject<TR>(id);
         if (result != null) return result;
 
         throw new Exception($"{name} result object with id {id} was not found.");
@@ -41,10 +41,10 @@ public abstract class AbstractPluginBase : IPluginProviderError, IPlugin
 
     protected virtual StepStatus GenericGetStatus(Guid transactionId, Guid id)
     {
-        using IDataStoreInstance dataManager = DataManager.Open(transactionId);
+        using IDataStoreInstance dataStore = DataManager.Open(transactionId);
         
         // StepStatus.Error is passed as the fallback status for this id.
-        return dataManager.GetStatus(id, StepStatus.Error);
+        return dataStore.GetStatus(id, StepStatus.Error);
     }
 
     protected virtual IEnumerable<Step> GetPluginStepsEnumerable()
@@ -161,11 +161,11 @@ public abstract class AbstractPluginBase : IPluginProviderError, IPlugin
 
     public virtual PickupListResult[] GetPickupDatesResult(Guid transactionId, Guid id)
     {
-        using IDataStoreInstance dataManager = DataManager.Open(transactionId);
+        using IDataStoreInstance dataStore = DataManager.Open(transactionId);
 
         // The id is not used to select here: every PickupListResult in the transaction is
         // returned. The id only appears in the exception message.
-        IEnumerable<PickupListResult> result = dataManager.ListObjectsByType<PickupListResult>();
+        IEnumerable<PickupListResult> result = dataStore.ListObjectsByType<PickupListResult>();
         if (result != null) return result.ToArray();
 
         throw new Exception($"Pickup result object with id {id} was not found.");
@@ -177,17 +177,17 @@ public abstract class AbstractPluginBase : IPluginProviderError, IPlugin
 
     public virtual LabelResult[] GetLabelResult(Guid transactionId, Guid id)
     {
-        using IDataStoreInstance dataManager = DataManager.Open(transactionId);
+        using IDataStoreInstance dataStore = DataManager.Open(transactionId);
         // Labels are matched by GenerationId, not by their own id. One generation step can produce
         // several labels, and an unknown id gives an empty array, not an exception.
-        return dataManager.ListObjectsByType<LabelResult>().Where(x => x.GenerationId == id).ToArray();
+        return dataStore.ListObjectsByType<LabelResult>().Where(x => x.GenerationId == id).ToArray();
     }
 
     public virtual byte[] GetLabel(Guid transactionId, Guid labelId)
     {
-        using IDataStoreInstance dataManager = DataManager.Open(transactionId);
+        using IDataStoreInstance dataStore = DataManager.Open(transactionId);
 
-        LabelResult labelResult = dataManager.LoadObject<LabelResult>(labelId);
+        LabelResult labelResult = dataStore.LoadObject<LabelResult>(labelId);
         // A missing label returns null rather than throwing, unlike the GetGenericResult lookups.
         if (labelResult == null) return null;
 
@@ -200,7 +200,7 @@ public abstract class AbstractPluginBase : IPluginProviderError, IPlugin
             return Convert.FromBase64String(labelResult.Base64Label);
         }
 
-        using Stream stream = dataManager.OpenFile(labelId);
+        using Stream stream = dataStore.OpenFile(labelId);
         if (stream != null)
         {
             using MemoryStream memoryStream = new MemoryStream();
@@ -224,15 +224,15 @@ public abstract class AbstractPluginBase : IPluginProviderError, IPlugin
 
     public virtual ReturnLabelResult[] GetReturnLabelResult(Guid transactionId, Guid id)
     {
-        using IDataStoreInstance dataManager = DataManager.Open(transactionId);
-        return dataManager.ListObjectsByType<ReturnLabelResult>().Where(x => x.GenerationId == id).ToArray();
+        using IDataStoreInstance dataStore = DataManager.Open(transactionId);
+        return dataStore.ListObjectsByType<ReturnLabelResult>().Where(x => x.GenerationId == id).ToArray();
     }
 
     public virtual byte[] GetReturnLabel(Guid transactionId, Guid labelId)
     {
-        using IDataStoreInstance dataManager = DataManager.Open(transactionId);
+        using IDataStoreInstance dataStore = DataManager.Open(transactionId);
 
-        ReturnLabelResult labelResult = dataManager.LoadObject<ReturnLabelResult>(labelId);
+        ReturnLabelResult labelResult = dataStore.LoadObject<ReturnLabelResult>(labelId);
         if (labelResult == null) return null;
 
         // Same order as GetLabel: inline Base64 first, then the stored file under the label id,
@@ -244,7 +244,7 @@ public abstract class AbstractPluginBase : IPluginProviderError, IPlugin
             return Convert.FromBase64String(labelResult.Base64Label);
         }
 
-        using Stream stream = dataManager.OpenFile(labelId);
+        using Stream stream = dataStore.OpenFile(labelId);
         if (stream != null)
         {
             using MemoryStream memoryStream = new MemoryStream();
@@ -257,17 +257,17 @@ public abstract class AbstractPluginBase : IPluginProviderError, IPlugin
     }
     public ErrorResult[] GetErrors(Guid transactionId, Guid id)
     {
-        using IDataStoreInstance dataManager = DataManager.Open(transactionId);
+        using IDataStoreInstance dataStore = DataManager.Open(transactionId);
 
         // Collect data from all types, checking ErrorCode!=0 and converting to the same object.
-        var list = dataManager.ListObjectsWithTimeByType<ErrorResult>()
-            .Union(dataManager.ListObjectsWithTimeByType<AdviceResult>().Where(x => x.Value.ErrorCode != 0).Select(x => new ObjectWithTime<ErrorResult>(new ErrorResult(x.Value), x.Time)))
-            .Union(dataManager.ListObjectsWithTimeByType<ShipmentResult>().Where(x => x.Value.ErrorCode != 0).Select(x => new ObjectWithTime<ErrorResult>(new ErrorResult(x.Value), x.Time)))
-            .Union(dataManager.ListObjectsWithTimeByType<WaybillResult>().Where(x => x.Value.ErrorCode != 0).Select(x => new ObjectWithTime<ErrorResult>(new ErrorResult(x.Value), x.Time)))
-            .Union(dataManager.ListObjectsWithTimeByType<PickupListResult>().Where(x => x.Value.ErrorCode != 0).Select(x => new ObjectWithTime<ErrorResult>(new ErrorResult(x.Value), x.Time)))
-            .Union(dataManager.ListObjectsWithTimeByType<PickupResult>().Where(x => x.Value.ErrorCode != 0).Select(x => new ObjectWithTime<ErrorResult>(new ErrorResult(x.Value), x.Time)))
-            .Union(dataManager.ListObjectsWithTimeByType<LabelResult>().Where(x => x.Value.ErrorCode != 0).Select(x => new ObjectWithTime<ErrorResult>(new ErrorResult(x.Value), x.Time)))
-            .Union(dataManager.ListObjectsWithTimeByType<ReturnLabelResult>().Where(x => x.Value.ErrorCode != 0).Select(x => new ObjectWithTime<ErrorResult>(new ErrorResult(x.Value), x.Time))).ToList();
+        var list = dataStore.ListObjectsWithTimeByType<ErrorResult>()
+            .Union(dataStore.ListObjectsWithTimeByType<AdviceResult>().Where(x => x.Value.ErrorCode != 0).Select(x => new ObjectWithTime<ErrorResult>(new ErrorResult(x.Value), x.Time)))
+            .Union(dataStore.ListObjectsWithTimeByType<ShipmentResult>().Where(x => x.Value.ErrorCode != 0).Select(x => new ObjectWithTime<ErrorResult>(new ErrorResult(x.Value), x.Time)))
+            .Union(dataStore.ListObjectsWithTimeByType<WaybillResult>().Where(x => x.Value.ErrorCode != 0).Select(x => new ObjectWithTime<ErrorResult>(new ErrorResult(x.Value), x.Time)))
+            .Union(dataStore.ListObjectsWithTimeByType<PickupListResult>().Where(x => x.Value.ErrorCode != 0).Select(x => new ObjectWithTime<ErrorResult>(new ErrorResult(x.Value), x.Time)))
+            .Union(dataStore.ListObjectsWithTimeByType<PickupResult>().Where(x => x.Value.ErrorCode != 0).Select(x => new ObjectWithTime<ErrorResult>(new ErrorResult(x.Value), x.Time)))
+            .Union(dataStore.ListObjectsWithTimeByType<LabelResult>().Where(x => x.Value.ErrorCode != 0).Select(x => new ObjectWithTime<ErrorResult>(new ErrorResult(x.Value), x.Time)))
+            .Union(dataStore.ListObjectsWithTimeByType<ReturnLabelResult>().Where(x => x.Value.ErrorCode != 0).Select(x => new ObjectWithTime<ErrorResult>(new ErrorResult(x.Value), x.Time))).ToList();
 
         // Guid.Empty means no filter, so every recorded error in the transaction is returned. Any
         // other id keeps only errors whose own Id matches it.
