@@ -74,7 +74,7 @@ public abstract class AbstractPluginBase : IPluginProviderError, IPlugin
     /// <summary>
     /// Same scheme as the steps, plus Tracking, which has a feature but no step.
     /// </summary>
-    private IEnumerable<Feature> GetPluginFeaturesPrivate()
+    private IEnumerable<Feature> GetPluginFeaturesEnumerable()
     {
         if (this is IPluginProviderAdviceOrder)
             yield return Feature.Advice;
@@ -140,7 +140,7 @@ public abstract class AbstractPluginBase : IPluginProviderError, IPlugin
     }
 
     public virtual Step[] GetPluginSteps() => GetPluginStepsEnumerable().ToArray();
-    public virtual Feature[] GetPluginFeatures() => GetPluginFeaturesPrivate().ToArray();
+    public virtual Feature[] GetPluginFeatures() => GetPluginFeaturesEnumerable().ToArray();
 
     /// <summary>
     /// All status getters share GenericGetStatus, and the store is keyed only by transaction and
