@@ -26,8 +26,8 @@ namespace NormeTor.API.Helpers
             // The timeout is cast to int milliseconds, so it must fit in an int and be
             // non-negative apart from -1 (infinite); one minute gives 60000. The source is disposed
             // on return, once the polling task has ended.
-            using var cst = new CancellationTokenSource((int)timeout.Value.TotalMilliseconds);
-            var ct = cst.Token;
+            using var cts = new CancellationTokenSource((int)timeout.Value.TotalMilliseconds);
+            var ct = cts.Token;
 
             // Task.Run with the token: if the token fires before the task starts, the task is
             // cancelled rather than run, and the continuation below reports a timeout.
@@ -98,8 +98,8 @@ namespace NormeTor.API.Helpers
         public static AdviceResult AdviceOrderSync(this IAdvice api, Guid transactionId, Order order, TimeSpan? timeout = null)
         {
             timeout ??= TimeSpan.FromMinutes(1);
-            using var cst = new CancellationTokenSource((int)timeout.Value.TotalMilliseconds);
-            var ct = cst.Token;
+            using var cts = new CancellationTokenSource((int)timeout.Value.TotalMilliseconds);
+            var ct = cts.Token;
 
             return Task.Run(async () =>
             {
@@ -153,8 +153,8 @@ namespace NormeTor.API.Helpers
         public static AdviceResult AdviceOrderCancelSync(this IAdvice api, Guid transactionId, Order order, TimeSpan? timeout = null)
         {
             timeout ??= TimeSpan.FromMinutes(1);
-            using var cst = new CancellationTokenSource((int)timeout.Value.TotalMilliseconds);
-            var ct = cst.Token;
+            using var cts = new CancellationTokenSource((int)timeout.Value.TotalMilliseconds);
+            var ct = cts.Token;
 
             return Task.Run(async () =>
             {
@@ -217,8 +217,8 @@ namespace NormeTor.API.Helpers
         public static PickupListResult[] GetPickupListSync(this IAdvice api, Guid transactionId, Shipment shipment, TimeSpan? timeout = null)
         {
             timeout ??= TimeSpan.FromMinutes(1);
-            using var cst = new CancellationTokenSource((int)timeout.Value.TotalMilliseconds);
-            var ct = cst.Token;
+            using var cts = new CancellationTokenSource((int)timeout.Value.TotalMilliseconds);
+            var ct = cts.Token;
 
             return Task.Run(async () =>
             {
@@ -269,8 +269,8 @@ namespace NormeTor.API.Helpers
         public static PickupResult SelectPickupSync(this IAdvice api, Guid transactionId, PickupSelect date, TimeSpan? timeout = null)
         {
             timeout ??= TimeSpan.FromMinutes(1);
-            using var cst = new CancellationTokenSource((int)timeout.Value.TotalMilliseconds);
-            var ct = cst.Token;
+            using var cts = new CancellationTokenSource((int)timeout.Value.TotalMilliseconds);
+            var ct = cts.Token;
 
             return Task.Run(async () =>
             {

@@ -28,8 +28,8 @@ namespace NormeTor.API.Helpers
             timeout ??= TimeSpan.FromMinutes(1);
             // Milliseconds must fit in an int; a negative value other than -1 makes the
             // constructor throw.
-            using var cst = new CancellationTokenSource((int) timeout.Value.TotalMilliseconds);
-            var ct = cst.Token;
+            using var cts = new CancellationTokenSource((int) timeout.Value.TotalMilliseconds);
+            var ct = cts.Token;
 
             return Task.Run(async () =>
             {
@@ -92,8 +92,8 @@ namespace NormeTor.API.Helpers
         public static WaybillResult CreateWaybillSync(this ICarriers api, Guid transactionId, Shipment shipment, TimeSpan? timeout = null)
         {
             timeout ??= TimeSpan.FromMinutes(1);
-            using var cst = new CancellationTokenSource((int) timeout.Value.TotalMilliseconds);
-            var ct = cst.Token;
+            using var cts = new CancellationTokenSource((int) timeout.Value.TotalMilliseconds);
+            var ct = cts.Token;
 
             return Task.Run(async () =>
             {
@@ -166,8 +166,8 @@ namespace NormeTor.API.Helpers
         public static PickupListResult[] GetPickupListSync(this ICarriers api, Guid transactionId, Shipment shipment, TimeSpan? timeout = null)
         {
             timeout ??= TimeSpan.FromMinutes(1);
-            using var cst = new CancellationTokenSource((int)timeout.Value.TotalMilliseconds);
-            var ct = cst.Token;
+            using var cts = new CancellationTokenSource((int)timeout.Value.TotalMilliseconds);
+            var ct = cts.Token;
 
             return Task.Run(async () =>
             {
@@ -223,8 +223,8 @@ namespace NormeTor.API.Helpers
         public static PickupResult SelectPickupSync(this ICarriers api, Guid transactionId, PickupSelect date, TimeSpan? timeout = null)
         {
             timeout ??= TimeSpan.FromMinutes(1);
-            using var cst = new CancellationTokenSource((int)timeout.Value.TotalMilliseconds);
-            var ct = cst.Token;
+            using var cts = new CancellationTokenSource((int)timeout.Value.TotalMilliseconds);
+            var ct = cts.Token;
 
             return Task.Run(async () =>
             {
@@ -284,8 +284,8 @@ namespace NormeTor.API.Helpers
         public static TrackingWaybillResult TrackingWaybillSync(this ICarriers api, Guid transactionId, TrackingQuery query, TimeSpan? timeout = null)
         {
             timeout ??= TimeSpan.FromMinutes(1);
-            using var cst = new CancellationTokenSource((int) timeout.Value.TotalMilliseconds);
-            var ct = cst.Token;
+            using var cts = new CancellationTokenSource((int) timeout.Value.TotalMilliseconds);
+            var ct = cts.Token;
 
             return Task.Run(async () =>
             {

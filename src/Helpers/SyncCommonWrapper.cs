@@ -22,8 +22,8 @@ namespace NormeTor.API.Helpers
         public static LabelResult[] CreateLabelSync(this ICommon api, Guid transactionId, TimeSpan? timeout = null)
         {
             timeout ??= TimeSpan.FromMinutes(1);
-            using var cst = new CancellationTokenSource((int)timeout.Value.TotalMilliseconds);
-            var ct = cst.Token;
+            using var cts = new CancellationTokenSource((int)timeout.Value.TotalMilliseconds);
+            var ct = cts.Token;
 
             return Task.Run(async () =>
             {
