@@ -33,8 +33,8 @@ namespace NormeTor.API.Helpers
             // cancelled rather than run, and the continuation below reports a timeout.
             return Task.Run(async () =>
             {
-                var transId = api.PreAdviceOrder(transactionId, order);
-                var status = api.GetPreAdviceOrderStatus(transactionId, transId);
+                var stepId = api.PreAdviceOrder(transactionId, order);
+                var status = api.GetPreAdviceOrderStatus(transactionId, stepId);
                 // Relies on StepStatus ordering: every value below ResultReady counts as still
                 // running, and every value at or above it is final.
                 while (status < StepStatus.ResultReady)
@@ -55,12 +55,12 @@ namespace NormeTor.API.Helpers
                         throw new TimeoutException();
                     }
 
-                    status = api.GetPreAdviceOrderStatus(transactionId, transId);
+                    status = api.GetPreAdviceOrderStatus(transactionId, stepId);
                 }
 
                 // The result is fetched for both success and failure, because a failed job's error
                 // message is read from it.
-                var result = api.GetPreAdviceResult(transactionId, transId);
+                var result = api.GetPreAdviceResult(transactionId, stepId);
                 // A success result is returned even if it is null.
                 if (status == StepStatus.Success) return result;
                 if (result != null)
@@ -103,8 +103,8 @@ namespace NormeTor.API.Helpers
 
             return Task.Run(async () =>
             {
-                var transId = api.AdviceOrder(transactionId, order);
-                var status = api.GetAdviceOrderStatus(transactionId, transId);
+                var stepId = api.AdviceOrder(transactionId, order);
+                var status = api.GetAdviceOrderStatus(transactionId, stepId);
                 while (status < StepStatus.ResultReady)
                 {
                     if (ct.IsCancellationRequested)
@@ -119,10 +119,10 @@ namespace NormeTor.API.Helpers
                         throw new TimeoutException();
                     }
 
-                    status = api.GetAdviceOrderStatus(transactionId, transId);
+                    status = api.GetAdviceOrderStatus(transactionId, stepId);
                 }
 
-                var result = api.GetAdviceResult(transactionId, transId);
+                var result = api.GetAdviceResult(transactionId, stepId);
                 if (status == StepStatus.Success) return result;
                 if (result != null)
                 {
@@ -158,8 +158,8 @@ namespace NormeTor.API.Helpers
 
             return Task.Run(async () =>
             {
-                var transId = api.AdviceOrderCancel(transactionId, order);
-                var status = api.GetAdviceOrderCancelStatus(transactionId, transId);
+                var stepId = api.AdviceOrderCancel(transactionId, order);
+                var status = api.GetAdviceOrderCancelStatus(transactionId, stepId);
                 while (status < StepStatus.ResultReady)
                 {
                     if (ct.IsCancellationRequested)
@@ -174,10 +174,10 @@ namespace NormeTor.API.Helpers
                         throw new TimeoutException();
                     }
 
-                    status = api.GetAdviceOrderCancelStatus(transactionId, transId);
+                    status = api.GetAdviceOrderCancelStatus(transactionId, stepId);
                 }
 
-                var result = api.GetAdviceCancelResult(transactionId, transId);
+                var result = api.GetAdviceCancelResult(transactionId, stepId);
                 if (status == StepStatus.Success) return result;
                 if (result != null)
                 {
@@ -222,8 +222,8 @@ namespace NormeTor.API.Helpers
 
             return Task.Run(async () =>
             {
-                var transId = api.GetPickupDates(transactionId, shipment);
-                var status = api.GetPickupDatesStatus(transactionId, transId);
+                var stepId = api.GetPickupDates(transactionId, shipment);
+                var status = api.GetPickupDatesStatus(transactionId, stepId);
                 while (status < StepStatus.ResultReady)
                 {
                     if (ct.IsCancellationRequested)
@@ -238,10 +238,10 @@ namespace NormeTor.API.Helpers
                         throw new TimeoutException();
                     }
 
-                    status = api.GetPickupDatesStatus(transactionId, transId);
+                    status = api.GetPickupDatesStatus(transactionId, stepId);
                 }
 
-                var result = api.GetPickupDatesResult(transactionId, transId);
+                var result = api.GetPickupDatesResult(transactionId, stepId);
                 if (status == StepStatus.Success) return result;
 
                 return null;
@@ -274,8 +274,8 @@ namespace NormeTor.API.Helpers
 
             return Task.Run(async () =>
             {
-                var transId = api.SelectPickup(transactionId, date);
-                var status = api.GetPickupStatus(transactionId, transId);
+                var stepId = api.SelectPickup(transactionId, date);
+                var status = api.GetPickupStatus(transactionId, stepId);
                 while (status < StepStatus.ResultReady)
                 {
                     if (ct.IsCancellationRequested)
@@ -290,10 +290,10 @@ namespace NormeTor.API.Helpers
                         throw new TimeoutException();
                     }
 
-                    status = api.GetPickupStatus(transactionId, transId);
+                    status = api.GetPickupStatus(transactionId, stepId);
                 }
 
-                var result = api.GetPickup(transactionId, transId);
+                var result = api.GetPickup(transactionId, stepId);
                 if (status == StepStatus.Success) return result;
                 if (result != null)
                 {

@@ -33,8 +33,8 @@ namespace NormeTor.API.Helpers
 
             return Task.Run(async () =>
             {
-                var transId = api.CreateShipment(transactionId, order);
-                var status = api.GetShipmentStatus(transactionId, transId);
+                var stepId = api.CreateShipment(transactionId, order);
+                var status = api.GetShipmentStatus(transactionId, stepId);
                 // Any status below ResultReady is treated as pending; the order of the StepStatus
                 // values matters here.
                 while (status < StepStatus.ResultReady)
@@ -53,10 +53,10 @@ namespace NormeTor.API.Helpers
                         throw new TimeoutException();
                     }
 
-                    status = api.GetShipmentStatus(transactionId, transId);
+                    status = api.GetShipmentStatus(transactionId, stepId);
                 }
 
-                var result = api.GetShipment(transactionId, transId);
+                var result = api.GetShipment(transactionId, stepId);
                 if (status == StepStatus.Success) return result;
                 if (result != null)
                 {
@@ -97,8 +97,8 @@ namespace NormeTor.API.Helpers
 
             return Task.Run(async () =>
             {
-                var transId = api.CreateWaybill(transactionId, shipment);
-                var status = api.GetWaybillStatus(transactionId, transId);
+                var stepId = api.CreateWaybill(transactionId, shipment);
+                var status = api.GetWaybillStatus(transactionId, stepId);
                 while (status < StepStatus.ResultReady)
                 {
                     if (ct.IsCancellationRequested)
@@ -113,10 +113,10 @@ namespace NormeTor.API.Helpers
                         throw new TimeoutException();
                     }
 
-                    status = api.GetWaybillStatus(transactionId, transId);
+                    status = api.GetWaybillStatus(transactionId, stepId);
                 }
 
-                var result = api.GetWaybill(transactionId, transId);
+                var result = api.GetWaybill(transactionId, stepId);
                 if (status == StepStatus.Success) return result;
                 if (result != null)
                 {
@@ -171,8 +171,8 @@ namespace NormeTor.API.Helpers
 
             return Task.Run(async () =>
             {
-                var transId = api.GetPickupDates(transactionId, shipment);
-                var status = api.GetPickupDatesStatus(transactionId, transId);
+                var stepId = api.GetPickupDates(transactionId, shipment);
+                var status = api.GetPickupDatesStatus(transactionId, stepId);
                 while (status < StepStatus.ResultReady)
                 {
                     if (ct.IsCancellationRequested)
@@ -187,10 +187,10 @@ namespace NormeTor.API.Helpers
                         throw new TimeoutException();
                     }
 
-                    status = api.GetPickupDatesStatus(transactionId, transId);
+                    status = api.GetPickupDatesStatus(transactionId, stepId);
                 }
 
-                var result = api.GetPickupDatesResult(transactionId, transId);
+                var result = api.GetPickupDatesResult(transactionId, stepId);
                 // The result is fetched even when it is thrown away on failure.
                 if (status == StepStatus.Success) return result;
 
@@ -228,8 +228,8 @@ namespace NormeTor.API.Helpers
 
             return Task.Run(async () =>
             {
-                var transId = api.SelectPickup(transactionId, date);
-                var status = api.GetPickupStatus(transactionId, transId);
+                var stepId = api.SelectPickup(transactionId, date);
+                var status = api.GetPickupStatus(transactionId, stepId);
                 while (status < StepStatus.ResultReady)
                 {
                     if (ct.IsCancellationRequested)
@@ -244,10 +244,10 @@ namespace NormeTor.API.Helpers
                         throw new TimeoutException();
                     }
 
-                    status = api.GetPickupStatus(transactionId, transId);
+                    status = api.GetPickupStatus(transactionId, stepId);
                 }
 
-                var result = api.GetPickup(transactionId, transId);
+                var result = api.GetPickup(transactionId, stepId);
                 if (status == StepStatus.Success) return result;
                 if (result != null)
                 {
@@ -289,8 +289,8 @@ namespace NormeTor.API.Helpers
 
             return Task.Run(async () =>
             {
-                var transId = api.TrackingWaybill(transactionId, query);
-                var status = api.GetTrackingWaybillStatus(transactionId, transId);
+                var stepId = api.TrackingWaybill(transactionId, query);
+                var status = api.GetTrackingWaybillStatus(transactionId, stepId);
                 while (status < StepStatus.ResultReady)
                 {
                     if (ct.IsCancellationRequested)
@@ -305,10 +305,10 @@ namespace NormeTor.API.Helpers
                         throw new TimeoutException();
                     }
 
-                    status = api.GetTrackingWaybillStatus(transactionId, transId);
+                    status = api.GetTrackingWaybillStatus(transactionId, stepId);
                 }
 
-                var result = api.GetTrackingWaybill(transactionId, transId);
+                var result = api.GetTrackingWaybill(transactionId, stepId);
                 if (status == StepStatus.Success) return result;
                 if (result != null)
                 {

@@ -27,8 +27,8 @@ namespace NormeTor.API.Helpers
 
             return Task.Run(async () =>
             {
-                var transId = api.CreateLabel(transactionId);
-                var status = api.GetLabelStatus(transactionId, transId);
+                var stepId = api.CreateLabel(transactionId);
+                var status = api.GetLabelStatus(transactionId, stepId);
                 while (status < StepStatus.ResultReady)
                 {
                     if (ct.IsCancellationRequested)
@@ -43,10 +43,10 @@ namespace NormeTor.API.Helpers
                         throw new TimeoutException();
                     }
 
-                    status = api.GetLabelStatus(transactionId, transId);
+                    status = api.GetLabelStatus(transactionId, stepId);
                 }
 
-                var result = api.GetLabelResult(transactionId, transId);
+                var result = api.GetLabelResult(transactionId, stepId);
                 if (status == StepStatus.Success) return result;
                 // An empty or null array on failure returns null without throwing.
                 if (result != null && result.Any())
