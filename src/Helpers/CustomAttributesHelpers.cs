@@ -80,8 +80,8 @@ namespace NormeTor.API.Helpers
 
         public static decimal? GetCustomAttributeDecimal(this EntityBase entity, string name, decimal? def = default(decimal?))
         {
-            var floatVal = StringToDecimal(entity.GetCustomAttributeString(name));
-            return floatVal.HasValue ? floatVal.Value : def;
+            var decimalVal = StringToDecimal(entity.GetCustomAttributeString(name));
+            return decimalVal.HasValue ? decimalVal.Value : def;
         }
 
         /// <summary>
