@@ -20,8 +20,8 @@ namespace NormeTor.API.Helpers
             // These placeholders hide escaped characters from the split. "\\" stands for a literal
             // backslash and "\/" for a literal slash. So "a\/b/c" splits into the names "a/b" and
             // "c". Fresh GUIDs keep the placeholders from clashing with real names.
-            var backSlashGuid = $"[${Guid.NewGuid()}]";
-            var slashGuid = $"[${Guid.NewGuid()}]";
+            var backSlashGuid = $"[{Guid.NewGuid()}]";
+            var slashGuid = $"[{Guid.NewGuid()}]";
             name = name.Replace("\\\\", backSlashGuid).Replace("\\/", slashGuid);
             var queryPath = new Queue<string>(name.Split('/').Select(x => x.Replace(backSlashGuid, "\\").Replace(slashGuid, "/")));
 
